@@ -1,0 +1,76 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+
+/// <summary>
+/// Plays the host: loads the scene, runs frames, turns typed commands into touches and keys, and
+/// prints the screen. PlayerPrefs are saved when it quits.
+/// </summary>
+public static class Program
+{
+    public static void Main(string[] args)
+    {
+        if (args.Length > 0 && args[0] == "destroyit")
+        {
+            DestroyItExample.Run();
+            return;
+        }
+        Scene.Load();
+        Host.Step(1);
+        Show();
+        string line;
+        while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
+        {
+            Run(line);
+        }
+        PlayerPrefs.Save();
+    }
+
+    public static void Run(string line)
+    {
+        string[] words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+        string arg = words.Length > 1 ? words[1].Trim() : "";
+        switch (words.Length == 0 ? "" : words[0])
+        {
+            case "":
+                break;
+            case "show":
+                Show();
+                break;
+            case "wait":
+                Host.Step(float.Parse(arg, CultureInfo.InvariantCulture));
+                break;
+            default:
+                Console.WriteLine("unknown command: " + line);
+                break;
+        }
+    }
+
+    static void Show()
+    {
+        Game_Menu_Logic menu = Game_Menu_Logic.GML;
+        Game_System_Logic system = Game_System_Logic.GSL;
+        GameObject[] panels = { menu.Menus, menu.Game_Hud, menu.Pause_Menu, menu.Fail_Menu, menu.LoadingScreen, menu.NGUISHOP, system.temp };
+        Console.WriteLine("panels: " + string.Join(", ", panels.Where(p => p.activeSelf).Select(p => p.name)));
+        Console.WriteLine("menu: " + (menu.Menus.GetComponent<Animator>().lastTrigger ?? "-") + "  car: " + Game_Play_Logic.GPL.CarToUse);
+        foreach (UILabel label in UnityEngine.Object.FindObjectsOfType(typeof(UILabel)))
+            Console.WriteLine("  label " + label.gameObject.name + ": \"" + label.text + "\" " + ColorName(label.color));
+        foreach (UIProgressBar bar in UnityEngine.Object.FindObjectsOfType(typeof(UIProgressBar)))
+            Console.WriteLine("  bar " + bar.gameObject.name + ": " + bar.value.ToString("F2", CultureInfo.InvariantCulture));
+        foreach (UIButton button in UnityEngine.Object.FindObjectsOfType(typeof(UIButton)))
+            Console.WriteLine("  button " + button.gameObject.name + (button.isEnabled ? "" : " (disabled)"));
+        Console.WriteLine("steering: " + Game_Play_Logic.GPL.SteeringPosition + "  car at " + GameObject.FindGameObjectWithTag("Player").transform.position);
+        Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "Score {0:F1}  RoundCoins {1}  GlobalCoins {2}  TopScore {3:F1}",
+            system.Score, system.RoundCoins, system.GlobalCoins, system.TopScore));
+        float sfx;
+        AudioController.Volume.TryGetValue("SFX", out sfx);
+        Console.WriteLine("music " + (AudioController.MusicPlaying ? "on" : "off") + "  SFX " + (AudioController.Volume.ContainsKey("SFX") ? sfx : 1)
+            + (AudioController.Paused.Contains("SFX") ? " paused" : "") + "  timeScale " + Time.timeScale.ToString(CultureInfo.InvariantCulture));
+    }
+
+    static string ColorName(Color c)
+    {
+        return c.Equals(Color.green) ? "green" : c.Equals(Color.red) ? "red" : c.Equals(Color.grey) ? "grey" : c.Equals(Color.white) ? "white" : c.ToString();
+    }
+}

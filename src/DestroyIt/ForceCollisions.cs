@@ -1,0 +1,31 @@
+namespace DestroyIt
+{
+    using UnityEngine;
+
+    /// <summary>
+    /// Catches the hits that a fast object would pass through between two physics steps: each step
+    /// a ray is cast from its last position to its current one, and on a hit the object is put at
+    /// the hit point.
+    /// </summary>
+    public class ForceCollisions : MonoBehaviour
+    {
+        private Vector3 lastPosition;
+
+        void Start()
+        {
+            lastPosition = transform.position;
+        }
+
+        void FixedUpdate()
+        {
+            Vector3 travelled = transform.position - lastPosition;
+            RaycastHit hit;
+            // The object's own collider, around its current position, is not a hit.
+            if (travelled.magnitude > 0 && Physics.Raycast(lastPosition, travelled, out hit, travelled.magnitude)
+                && hit.collider.gameObject != gameObject)
+                transform.position = hit.point;
+
+            lastPosition = transform.position;
+        }
+    }
+}
