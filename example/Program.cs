@@ -41,9 +41,47 @@ public static class Program
             case "wait":
                 Host.Step(float.Parse(arg, CultureInfo.InvariantCulture));
                 break;
+            case "press":
+                Touch(arg, true, true);
+                break;
+            case "hold":
+                Touch(arg, true, false);
+                break;
+            case "release":
+                Touch(arg, false, true);
+                break;
+            case "keydown":
+                Host.Press(arg);
+                Host.Step(0.02f);
+                break;
+            case "keyup":
+                Host.Release(arg);
+                Host.Step(0.02f);
+                break;
             default:
                 Console.WriteLine("unknown command: " + line);
                 break;
+        }
+    }
+
+    /// <summary>A touch on the active button of that Game_Buttons name: OnPress true, a frame, OnPress false, a frame.</summary>
+    static void Touch(string name, bool down, bool up)
+    {
+        Input_Button button = ((Input_Button[])UnityEngine.Object.FindObjectsOfType(typeof(Input_Button))).FirstOrDefault(b => b.MyButton.ToString() == name);
+        if (button == null || !button.GetComponent<UIButton>().isEnabled)
+        {
+            Console.WriteLine(button == null ? "no button " + name + " on the screen" : "button " + name + " is disabled");
+            return;
+        }
+        if (down)
+        {
+            button.gameObject.SendMessage("OnPress", true);
+            Host.Step(0.02f);
+        }
+        if (up)
+        {
+            button.gameObject.SendMessage("OnPress", false);
+            Host.Step(0.02f);
         }
     }
 
@@ -60,6 +98,8 @@ public static class Program
             Console.WriteLine("  bar " + bar.gameObject.name + ": " + bar.value.ToString("F2", CultureInfo.InvariantCulture));
         foreach (UIButton button in UnityEngine.Object.FindObjectsOfType(typeof(UIButton)))
             Console.WriteLine("  button " + button.gameObject.name + (button.isEnabled ? "" : " (disabled)"));
+        Console.WriteLine("objects: " + string.Join(", ", ((GameObject[])UnityEngine.Object.FindObjectsOfType(typeof(GameObject)))
+            .Where(g => g.name.Contains("(Clone)") || g.name == "housead").GroupBy(g => g.name).Select(g => g.Key + " x" + g.Count())));
         Console.WriteLine("steering: " + Game_Play_Logic.GPL.SteeringPosition + "  car at " + GameObject.FindGameObjectWithTag("Player").transform.position);
         Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "Score {0:F1}  RoundCoins {1}  GlobalCoins {2}  TopScore {3:F1}",
             system.Score, system.RoundCoins, system.GlobalCoins, system.TopScore));

@@ -15,7 +15,7 @@ public class StartTests
         Assert.Equal(1, PlayerPrefs.GetInt("Sound2"));
         Assert.True(Game_Menu_Logic.GML.Menus.activeSelf);
         Assert.False(Game_Menu_Logic.GML.LoadingScreen.activeSelf);
-        GameObject[] road = ((GameObject[])Object.FindObjectsOfType(typeof(GameObject))).Where(g => g.name == "Road(Clone)").ToArray();
+        GameObject[] road = Game.Active("Road(Clone)");
         Assert.Equal(6, road.Length);
         Assert.Equal(new[] { 0f, 30f, 60f, 90f, 120f, 150f }, road.Select(r => r.transform.position.z));
         Assert.Equal("Owned", Game.Find<UILabel>("Cost").text);
