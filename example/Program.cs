@@ -58,6 +58,20 @@ public static class Program
                 Host.Release(arg);
                 Host.Step(0.02f);
                 break;
+            case "music":
+                PlayerPrefs.SetInt("Sound", arg == "on" ? 1 : 0);
+                if (arg == "on")
+                    Game_System_Logic.GSL.MusicOn();
+                else
+                    Game_System_Logic.GSL.MusicOff();
+                break;
+            case "sfx":
+                PlayerPrefs.SetInt("Sound2", arg == "on" ? 1 : 0);
+                if (arg == "on")
+                    Game_System_Logic.GSL.SFXOn();
+                else
+                    Game_System_Logic.GSL.SFXOff();
+                break;
             default:
                 Console.WriteLine("unknown command: " + line);
                 break;

@@ -144,7 +144,7 @@ public class Game_Menu_Logic : MonoBehaviour
                 if (!ButtonState)
                 {
                     menuAnims.SetTrigger("Main");
-                    Instantiate(Resources.Load("housead"));
+                    Instantiate(Resources.Load("housead")).name = "housead";
                 }
                 break;
             case Game_Buttons.CarMenu:
@@ -176,7 +176,7 @@ public class Game_Menu_Logic : MonoBehaviour
                     // The old house ad is removed and a fresh one is loaded from Resources, so the
                     // main menu shows an ad again.
                     Destroy(GameObject.Find("housead"));
-                    Instantiate(Resources.Load("housead"));
+                    Instantiate(Resources.Load("housead")).name = "housead";
 
                     Destroy(GameObject.Find("Friendswall(Clone)"));
                 }

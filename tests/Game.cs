@@ -17,6 +17,21 @@ static class Game
         Host.Step(1);
     }
 
+    /// <summary>Quits and starts again with the saved progress, as a new process would.</summary>
+    public static void Restart()
+    {
+        Host.Clear();
+        AudioController.MusicPlaying = false;
+        AudioController.Volume.Clear();
+        Scene.Load();
+        Host.Step(1);
+    }
+
+    public static CarData Car(int index)
+    {
+        return Resources.LoadAll<CarData>("CarData")[index];
+    }
+
     /// <summary>Items of one kind (0 coin, 2 traffic, 3 boost) every 5 units in the car's lane.</summary>
     public static void Only(int item)
     {
@@ -31,7 +46,7 @@ static class Game
         return GameObject.Find(name).GetComponent<T>();
     }
 
-    public static Vector3 Car
+    public static Vector3 Position
     {
         get { return GameObject.FindGameObjectWithTag("Player").transform.position; }
     }

@@ -17,7 +17,7 @@ public class RunTests
         Assert.Equal(1, Time.timeScale);
         Assert.Equal(6, Game.Active("Road(Clone)").Length);
         Program.Run("wait 1");
-        Assert.True(Game.Car.z > 5);
+        Assert.True(Game.Position.z > 5);
         Assert.NotEmpty(Game.Find<ItemGen>("ItemGen").Items);
         Assert.True(Game.Active("Coin(Clone)").Length + Game.Active("Traffic(Clone)").Length + Game.Active("Boost(Clone)").Length >= 8);
     }
@@ -44,11 +44,11 @@ public class RunTests
         Program.Run("hold Left");
         Program.Run("wait 3");
         Assert.Equal(SteeringState.Left, Game_Play_Logic.GPL.SteeringPosition);
-        Assert.Equal(-5, Game.Car.x);
+        Assert.Equal(-5, Game.Position.x);
         Program.Run("release Left");
         Program.Run("hold Right");
         Program.Run("wait 0.5");
-        Assert.InRange(Game.Car.x, -3.1f, -2.9f);
+        Assert.InRange(Game.Position.x, -3.1f, -2.9f);
     }
 
     [Fact]
@@ -101,10 +101,10 @@ public class RunTests
         Program.Run("press Start");
         Program.Run("wait 1.5");
 
-        Vector3 crashedAt = Game.Car;
+        Vector3 crashedAt = Game.Position;
         Assert.InRange(System.TopScore, 0.1f, System.Score - 1);
         Program.Run("wait 2");
-        Assert.Equal(crashedAt, Game.Car);
+        Assert.Equal(crashedAt, Game.Position);
         Assert.True(Menu.Fail_Menu.activeSelf);
         Assert.Equal("0", Game.Find<UILabel>("RoundCoins").text);
         Assert.Equal("100", Game.Find<UILabel>("CoinsTotal").text);
@@ -138,17 +138,17 @@ public class RunTests
     {
         Game.Start();
         Game.Only(2);
-        Resources.LoadAll<CarData>("CarData")[0].ArmourCounter = 1;
+        Game.Car(0).ArmourCounter = 1;
         Program.Run("press Start");
         Program.Run("wait 0.5");
 
-        float z = Game.Car.z;
+        float z = Game.Position.z;
         Program.Run("wait 0.2");
-        Assert.True(Game.Car.z > z);
+        Assert.True(Game.Position.z > z);
         Program.Run("wait 0.5");
-        z = Game.Car.z;
+        z = Game.Position.z;
         Program.Run("wait 0.2");
-        Assert.Equal(z, Game.Car.z);
+        Assert.Equal(z, Game.Position.z);
     }
 
     [Fact]
@@ -161,10 +161,10 @@ public class RunTests
 
         Assert.True(Menu.Pause_Menu.activeSelf);
         Assert.Equal(0, AudioController.Volume["SFX"]);
-        Vector3 car = Game.Car;
+        Vector3 car = Game.Position;
         float score = System.Score;
         Program.Run("wait 1");
-        Assert.Equal(car, Game.Car);
+        Assert.Equal(car, Game.Position);
         Assert.Equal(score, System.Score);
 
         Program.Run("press ResumeGame");
@@ -183,12 +183,12 @@ public class RunTests
         Program.Run("press Pause");
         Program.Run("press RestartGame");
 
-        Assert.True(Game.Car.z < 1);
+        Assert.True(Game.Position.z < 1);
         Assert.True(System.Score < 0.1f);
         Assert.Equal(0, System.RoundCoins);
         Assert.Equal(6, Game.Active("Road(Clone)").Length);
         Program.Run("wait 1");
-        Assert.True(Game.Car.z > 5);
+        Assert.True(Game.Position.z > 5);
     }
 
     [Fact]
@@ -203,10 +203,10 @@ public class RunTests
         Assert.True(Menu.Menus.activeSelf);
         Assert.False(Menu.Fail_Menu.activeSelf);
         Assert.Equal(1, Time.timeScale);
-        Assert.Single(Game.Active("housead(Clone)"));
+        Assert.Single(Game.Active("housead"));
         Assert.Equal(6, Game.Active("Road(Clone)").Length);
         Assert.Empty(Game.Active("Traffic(Clone)"));
         Program.Run("wait 1");
-        Assert.Equal(Vector3.zero, Game.Car);
+        Assert.Equal(Vector3.zero, Game.Position);
     }
 }
