@@ -72,6 +72,26 @@ public static class Program
                 else
                     Game_System_Logic.GSL.SFXOff();
                 break;
+            case "flag":
+                GameObject flagRow = new GameObject("LeaderboardRow");
+                flagRow.AddComponent<loadcountryimage>().loadnowimg = arg;
+                Host.Step(0.02f);
+                ShowTexture(flagRow);
+                break;
+            case "picture":
+                GameObject pictureRow = new GameObject("LeaderboardRow");
+                pictureRow.AddComponent<fbloadimage>().loadimage(arg);
+                for (int i = 0; i < 500 && pictureRow.GetComponent<UITexture>() == null; i++)
+                    Host.Step(0.02f);
+                ShowTexture(pictureRow);
+                break;
+            case "gui":
+                foreach (KGFICustomGUI gui in UnityEngine.Object.FindObjectsOfType(typeof(MonoBehaviour)).OfType<KGFICustomGUI>())
+                {
+                    Console.WriteLine(gui.GetName() + ": " + gui.GetHeaderName() + ", icon " + (gui.GetIcon() == null ? "none" : gui.GetIcon().name));
+                    gui.Render();
+                }
+                break;
             default:
                 Console.WriteLine("unknown command: " + line);
                 break;
@@ -97,6 +117,15 @@ public static class Program
             button.gameObject.SendMessage("OnPress", false);
             Host.Step(0.02f);
         }
+    }
+
+    /// <summary>A leaderboard row's texture, then the row is removed.</summary>
+    static void ShowTexture(GameObject row)
+    {
+        UITexture texture = row.GetComponent<UITexture>();
+        Console.WriteLine(texture == null || texture.mainTexture == null ? "texture: none"
+            : "texture: " + texture.mainTexture.width + "x" + texture.mainTexture.height + ", shown at " + texture.width + "x" + texture.height + ", depth " + texture.depth);
+        UnityEngine.Object.Destroy(row);
     }
 
     static void Show()
