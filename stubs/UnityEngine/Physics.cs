@@ -25,7 +25,7 @@ namespace UnityEngine
             }
         }
 
-        internal bool Live { get { return this && enabled && gameObject.activeInHierarchy && Host.objects.Contains(gameObject); } }
+        internal bool Live { get { return this && enabled && gameObject.activeInHierarchy; } }
     }
 
     public class BoxCollider : Collider
