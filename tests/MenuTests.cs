@@ -97,6 +97,7 @@ public class MenuTests
         Assert.Equal(3, Game.Car(0).SpeedCounter);
         Assert.Equal(300, System.GlobalCoins);
 
+        Game.Only(0);
         Program.Run("press Start");
         Program.Run("wait 1");
         Assert.InRange(Game.Position.z, 19, 21);
