@@ -150,7 +150,8 @@ public class Game_System_Logic : MonoBehaviour {
 		if(a == true) {
 			UnlockedMission = PlayerPrefs.GetInt("UnlockedMission");
 		} else {
-			PlayerPrefs.SetInt("UnlockedMission", 1);
+			UnlockedMission = 1;
+			PlayerPrefs.SetInt("UnlockedMission", UnlockedMission);
 		}
 		// The unlock-all override and the mission override replace stored values after reading, so
 		// they win over saved progress.

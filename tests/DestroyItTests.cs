@@ -111,7 +111,7 @@ public class DestroyItTests
 
         Rigidbody launched = GameObject.Find("Ball(Clone)").rigidbody;
         Assert.Equal(new Vector3(0, 0, 1), launched.transform.position);
-        Assert.Equal(new Vector3(0, 0, 100), launched.velocity);
+        Assert.Equal(new Vector3(0, 0, 200), launched.velocity);
         Host.Step(0.1f);
         Assert.Equal(3.9f, launched.transform.position.z, 4);
         Assert.Equal(WeaponType.Rocket, WeaponHelper.GetNext(WeaponType.Cannonball));

@@ -145,6 +145,7 @@ public class MenuTests
     public void ProgressSurvivesARestart()
     {
         Game.Start();
+        Assert.Equal(1, System.UnlockedMission);
         System.GlobalCoins = 700;
         Program.Run("press NextCar");
         Program.Run("press BuyCar");

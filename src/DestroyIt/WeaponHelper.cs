@@ -41,10 +41,10 @@ namespace DestroyIt
 
                 // Direction always comes from the launcher's forward vector, so a projectile with
                 // a random rotation still flies straight ahead. An impulse changes velocity by
-                // force divided by mass: 20 on a mass of 2 gives 10 units per second. A value of
-                // zero or less leaves the projectile at rest.
+                // force divided by mass, so the impulse is scaled by the mass to give the
+                // projectile speed asked for. A value of zero or less leaves the projectile at rest.
                 if (initialVelocity > 0) 
-                    newWeaponProjectile.rigidbody.AddForce(weaponLauncher.forward * initialVelocity, ForceMode.Impulse);
+                    newWeaponProjectile.rigidbody.AddForce(weaponLauncher.forward * initialVelocity * newWeaponProjectile.rigidbody.mass, ForceMode.Impulse);
             }            
         }
 
