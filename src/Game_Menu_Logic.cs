@@ -62,7 +62,7 @@ public class Game_Menu_Logic : MonoBehaviour
         // Only the first instance is kept and survives scene loads; later copies are destroyed.
         if (GML == null)
         {
-            DontDestroyOnLoad(gameObject.transform.gameObject);
+            DontDestroyOnLoad(gameObject);
             GML = this;
         }
         else if (GML != this)
@@ -119,9 +119,9 @@ public class Game_Menu_Logic : MonoBehaviour
                 {
                     // The menus are hidden before play starts, and the HUD is shown only after
                     // PlayGame.
-                    SetGroup01(false);
+                    ShowMenus(false);
                     Game_System_Logic.GSL.PlayGame();
-                    SetGroup02(true);
+                    ShowGameHud(true);
                     ResumeGame();
                 }
                 break;
@@ -245,12 +245,12 @@ public class Game_Menu_Logic : MonoBehaviour
 
     #region Different Menus
 
-    void SetGroup01(bool TOF)
+    void ShowMenus(bool TOF)
     {
         NGUITools.SetActive(Menus, TOF);
     }
 
-    void SetGroup02(bool TOF)
+    void ShowGameHud(bool TOF)
     {
         NGUITools.SetActive(Game_Hud, TOF);
     }
@@ -572,14 +572,14 @@ public class Game_Menu_Logic : MonoBehaviour
         // selected car.
         car = CarsArray[Game_Play_Logic.GPL.CarToUse];
 
-        int Speed = car.SpeedCosts[car.SpeedCounter];
-        int Handling = car.HandlingCosts[car.HandlingCounter];
-        int Armour = car.ArmorCosts[car.ArmourCounter];
+        int SpeedCost = car.SpeedCosts[car.SpeedCounter];
+        int HandlingCost = car.HandlingCosts[car.HandlingCounter];
+        int ArmourCost = car.ArmorCosts[car.ArmourCounter];
         int Coins = Game_System_Logic.GSL.GlobalCoins;
 
         // The fail-menu upgrade button shows if any one upgrade is affordable. With 120 coins and
         // costs of 150, 100 and 200, handling qualifies, so it shows.
-        if (Speed <= Coins || Handling <= Coins || Armour <= Coins)
+        if (SpeedCost <= Coins || HandlingCost <= Coins || ArmourCost <= Coins)
         {
            FailedUpgradeButton.SetActive(true);
         }
