@@ -54,7 +54,7 @@ public class Game_System_Logic : MonoBehaviour {
 	
 	private bool TOF = false;
 	
-	private int SceneIndex = (0);
+	private int SceneIndex = 0;
    
     private int TempIndex = 0;
     private int MainMenuIndex = 0;
@@ -135,19 +135,16 @@ public class Game_System_Logic : MonoBehaviour {
 	public void Save() {
 		// Save writes a key only when it already exists, which depends on Load creating both keys
 		// first.
-		bool a = PlayerPrefs.HasKey ("UnlockedMission");
-		if(a == true) {
+		if(PlayerPrefs.HasKey ("UnlockedMission")) {
 			PlayerPrefs.SetInt("UnlockedMission", UnlockedMission);
 		}
-		a = PlayerPrefs.HasKey("CurrentMission");
-		if(a == true) {
+		if(PlayerPrefs.HasKey("CurrentMission")) {
 			PlayerPrefs.SetInt("CurrentMission", CurrentMission);
 		}
 	} // end save function
 	
 	public void Load() {
-		bool a = PlayerPrefs.HasKey("UnlockedMission");
-		if(a == true) {
+		if(PlayerPrefs.HasKey("UnlockedMission")) {
 			UnlockedMission = PlayerPrefs.GetInt("UnlockedMission");
 		} else {
 			UnlockedMission = 1;
@@ -158,8 +155,7 @@ public class Game_System_Logic : MonoBehaviour {
 		if(UnlockAllMissions == true) {
 			UnlockedMission = Max_Missions;
 		}
-		a = PlayerPrefs.HasKey("CurrentMission");
-		if(a == true) {
+		if(PlayerPrefs.HasKey("CurrentMission")) {
 			CurrentMission = PlayerPrefs.GetInt("CurrentMission");
 		} else {
 			PlayerPrefs.SetInt("CurrentMission", CurrentMission);
@@ -206,8 +202,7 @@ public class Game_System_Logic : MonoBehaviour {
 		RoadToUpDate = RoadGenUpdate.Game;
 		TOF = ShoutToAll ("GameActive");
         Game_Menu_Logic.GML.ShowLoadingScreen(false);
-        GameObject temp1 = GameObject.Find("Game_Menu_Logic");
-        temp1.GetComponent<Game_Menu_Logic>().PauseMenu();
+        GameObject.Find("Game_Menu_Logic").GetComponent<Game_Menu_Logic>().PauseMenu();
 
     } // end play game function
 	
@@ -246,7 +241,7 @@ public class Game_System_Logic : MonoBehaviour {
 		
 		TOF = MenuRoad.CreateInitialRoadway ();
 		
-		TOF = ShoutToAll ("MenuActive");;
+		TOF = ShoutToAll ("MenuActive");
 		RoadToUpDate = RoadGenUpdate.Menu;
 		Game_Menu_Logic.GML.ShowLoadingScreen (false);
 	} // end start menu function
@@ -269,8 +264,7 @@ public class Game_System_Logic : MonoBehaviour {
         TOF = ShoutToAll ("GameActive");
 
 		Game_Menu_Logic.GML.ShowLoadingScreen (false);
-        GameObject temp1 = GameObject.Find("Game_Menu_Logic");
-        temp1.GetComponent<Game_Menu_Logic>().PauseMenu();
+        GameObject.Find("Game_Menu_Logic").GetComponent<Game_Menu_Logic>().PauseMenu();
         
     }
 	
@@ -300,7 +294,7 @@ public class Game_System_Logic : MonoBehaviour {
 		GameObject[] goArray = (GameObject[])GameObject.FindObjectsOfType(typeof(GameObject));
 		foreach (GameObject g in goArray) {
 			if (g && g.transform.parent == null) {
-				g.gameObject.BroadcastMessage(MyMessage, SendMessageOptions.DontRequireReceiver);
+				g.BroadcastMessage(MyMessage, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 		return true; // obligatory statement
@@ -339,7 +333,7 @@ public class Game_System_Logic : MonoBehaviour {
 		temp.SetActive(false);
 		AppConstant.GameName = "Highscore";
 		Instantiate(Resources.Load("housead_ads"));
-		GameObject friendswall = (GameObject)Instantiate(Resources.Load("Friendswall")) as GameObject;
+		Instantiate(Resources.Load("Friendswall"));
 		// Score is rounded before sending, so 12.6 is posted as "13".
 		StartCoroutine(submitfbscore(Mathf.Round(Game_System_Logic.GSL.Score).ToString()));
 		}
