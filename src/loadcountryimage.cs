@@ -13,7 +13,6 @@ public class loadcountryimage : MonoBehaviour {
 	public void loadflag(string flag)
 	{
 		Debug.Log ("load flag");
-		Texture2D bannerimg = new Texture2D(300, 250, TextureFormat.RGB24, false);
 		gameObject.AddComponent(typeof(UITexture));
 		// An unmatched name gives null, so no image shows.
 		GetComponent<UITexture>().mainTexture =Resources.Load("100percent/flags/"+flag) as Texture2D;
